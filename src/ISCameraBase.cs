@@ -238,7 +238,7 @@ namespace CaldaVan.VideoCommon
                 // throw.
                 var name = fullTypeName;
                 if (name.StartsWith("CaldaVan."))
-                    name = name.Substring(12);
+                    name = name.Substring(9);
                 var pos = name.LastIndexOf(".");
                 name = name.Substring(0, pos);
                 ProductInfo.Current.LoadAssemblyFromName(name);

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using CaldaVan.CommonUtil;
 using CaldaVan.VideoCommon;
 using Xunit;
@@ -17,6 +19,20 @@ namespace CaldaVan.VideoCommon.Tests
             camera.Message = "Connecting";
 
             Assert.Equal(new[] { "Connecting" }, texts);
+        }
+
+        [Fact]
+        public void CreateDriverLoadsTheDriverAssemblyByShortName()
+        {
+            Assert.DoesNotContain(AppDomain.CurrentDomain.GetAssemblies(), a => a.GetName().Name == "Xyz.Driver");
+            var logger = new LoggerBase();
+
+            ISCameraBase camera = ISCameraBase.CreateDriver("Xyz", logger);
+
+            Assert.Equal("CaldaVan.Xyz.Driver.XyzCamera", camera.GetType().FullName);
+            Assert.Equal("Init", camera.Message);
+            Assert.Same(logger, camera.Logger);
+            Assert.Null(ISCameraBase.CreateDriver("Nothing", logger));
         }
     }
 }
