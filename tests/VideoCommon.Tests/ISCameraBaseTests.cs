@@ -107,12 +107,9 @@ namespace CaldaVan.VideoCommon.Tests
             camera.AutoDetectProgress += (sender, args) => raised.Add(args.ToString());
             camera.AutoDetectionComplete += (sender, args) => raised.Add("AutoDetectionComplete");
             camera.ConnectionLost += (sender, args) => raised.Add("ConnectionLost");
-            var error = new ErrorArgs();
-            camera.Exception += (sender, args) => raised.Add(args == error ? "Exception" : "Other");
+            camera.Exception += (sender, args) => raised.Add(args == camera.Error ? "Exception" : "Other");
 
             camera.RaiseAll();
-            camera.OnConnectionLost(camera, EventArgs.Empty);
-            camera.OnException(camera, error);
 
             Assert.Equal(new[] { "VideoStatus: Setup", "Streaming", "PTZAvailable", "AutoDetectProgress: Scanning: 40", "AutoDetectionComplete", "ConnectionLost", "Exception" }, raised);
         }
@@ -124,8 +121,6 @@ namespace CaldaVan.VideoCommon.Tests
 
             camera.Message = null;
             camera.RaiseAll();
-            camera.OnConnectionLost(camera, EventArgs.Empty);
-            camera.OnException(camera, new ErrorArgs());
             camera.OnPlaybackCurrentTimeChanged(camera, new TimeChangeEventArgs());
         }
 
@@ -213,6 +208,8 @@ namespace CaldaVan.VideoCommon.Tests
 
         private class TestCamera : ISCameraBase
         {
+            public ErrorArgs Error { get; } = new ErrorArgs();
+
             public override bool IsPTZSupported
             {
                 get { return true; }
@@ -225,6 +222,8 @@ namespace CaldaVan.VideoCommon.Tests
                 OnPTZAvailable(this, EventArgs.Empty);
                 OnAutoDetectProgress(this, new AutoDetectProgressArgs(40, "Scanning"));
                 OnAutoDetectionComplete(this, EventArgs.Empty);
+                OnConnectionLost(this, EventArgs.Empty);
+                OnException(this, Error);
             }
         }
     }
