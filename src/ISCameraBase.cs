@@ -325,12 +325,12 @@ namespace CaldaVan.VideoCommon
                 PropertyInfo property = type.GetProperty(name.Replace(" ", null));
                 if (property != null)
                 {
-                    return property.GetValue(CameraInfo, null).ToString();
+                    return Convert.ToString(property.GetValue(CameraInfo, null));
                 }
 
-                // Otherwise the Properties collection is searched. This needs PropertiesProperty,
-                // which ChangeCamera sets.
-                foreach (object propInfo in PropertiesProperty.GetValue(CameraInfo, null) as System.Collections.IEnumerable)
+                // Otherwise the Properties collection is searched, through PropertiesProperty, which
+                // ChangeCamera sets. A camera object without that collection has no such items.
+                foreach (object propInfo in (PropertiesProperty?.GetValue(CameraInfo, null) as System.Collections.IEnumerable) ?? new object[0])
                 {
                     // Name and Value accessors are taken from the first element and reused for all
                     // later ones. So every element is expected to share that type.

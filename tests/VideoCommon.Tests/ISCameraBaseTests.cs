@@ -48,6 +48,12 @@ namespace CaldaVan.VideoCommon.Tests
             Assert.Equal("Front door", camera.CameraName);
             Assert.Equal("viewer", camera.UserName);
             Assert.Equal("secret", camera.Password);
+
+            camera.ChangeCamera(new { Name = "Gate", Password = (string)null });
+
+            Assert.Equal("Gate", camera.CameraName);
+            Assert.Equal(string.Empty, camera.UserName);
+            Assert.Equal(string.Empty, camera.Password);
         }
 
         [Fact]
