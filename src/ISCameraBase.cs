@@ -753,7 +753,7 @@ namespace CaldaVan.VideoCommon
         /// <summary>
         /// Exception has occurred
         /// </summary>
-        public void OnException(object sender, CaldaVan.CommonUtil.ErrorArgs args)
+        public void OnException(object sender, ErrorArgs args)
         {
             this.Exception(sender, args);
         }
