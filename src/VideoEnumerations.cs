@@ -1,6 +1,3 @@
-using System.Linq;
-
-
 namespace CaldaVan.VideoCommon
 {
     /// <summary>
